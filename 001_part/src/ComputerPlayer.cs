@@ -50,7 +50,7 @@ public class ComputerPlayer : AbstractPlayer {
 		public void invertAlpha() {
 			alpha = -alpha;
 		}
-		public string toString() {
+		public override string ToString() {
 			return move + " at score " + alpha;
 		}
 	}

@@ -1,0 +1,3 @@
+public enum GameEventType {
+	place, remove, read, message
+}
