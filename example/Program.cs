@@ -118,8 +118,8 @@ public class Program {
 		foreach (GUI.Drawn d in GUI.drawn.OrderByDescending(d => d.depth)) {
 			int col = (int)(d.rect.x * columns / Screen.width), row = (int)(d.rect.y * rows / Screen.height);
 			int width = Math.Max(1, (int)(d.rect.width * columns / Screen.width));
-			List<string> lines = d.box ? Enumerable.Repeat(new string(' ', width), (int)(d.rect.height * rows / Screen.height)).ToList() : wrap(d.text, width);
 			if (!d.box && d.style.normal.textColor.Equals(Color.black)) continue;
+			List<string> lines = d.box ? Enumerable.Repeat(new string(' ', width), (int)(d.rect.height * rows / Screen.height)).ToList() : wrap(d.text, width);
 			foreach (string text in lines) {
 				for (int i = 0; i < text.Length; i++) {
 					if (row >= 0 && row < rows && col + i >= 0 && col + i < columns) grid[row][col + i] = text[i];

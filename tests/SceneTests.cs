@@ -29,7 +29,7 @@ public class SceneTests {
 		start();
 		play("a3");
 		Assert.Equal(0, game.getEvents().Count);
-		Assert.True(game.getAScore() > 0 && game.getSideA(2) < 6);
+		Assert.Equal(1, game.getAScore());
 		foreach (GameObject tray in GameObject.FindGameObjectsWithTag("Tray")) {
 			Assert.Equal(game.getTrayStones(tray.GetComponent<Tray>().number), stonesAt(tray));
 		}
