@@ -59,9 +59,9 @@ public class ComputerPlayer : AbstractPlayer {
 	bool adaptive;
 	bool debug = false;
 	
-	public ComputerPlayer(float strength, bool hal) {
+	public ComputerPlayer(float strength, bool adaptive) {
 		depth = strength;
-		adaptive = hal;
+		this.adaptive = adaptive;
 	}
 	
 	public void setDebug(bool debug) {
