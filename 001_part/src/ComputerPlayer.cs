@@ -89,8 +89,8 @@ public class ComputerPlayer : AbstractPlayer {
 		}
 		Move bestMove = null;
 		for(int i = 1; i <= 6; i++) {
-			int theTray = ((game.getMove() == Side.PlayerA) ? game.getSideA(i-1) : game.getSideB(i-1));
-			if (theTray > 0) {
+			int stones = ((game.getMove() == Side.PlayerA) ? game.getSideA(i-1) : game.getSideB(i-1));
+			if (stones > 0) {
 				TrayNumber tray = getTray(i, game.getMove());
 				debug2("testing move: " + tray + ((bestMove == null)? string.Empty : " Best move so far: " + bestMove));
 				indent++;
