@@ -92,7 +92,7 @@ public class ComputerPlayer : AbstractPlayer {
 			int stones = ((game.getMove() == Side.PlayerA) ? game.getSideA(i-1) : game.getSideB(i-1));
 			if (stones > 0) {
 				TrayNumber tray = getTray(i, game.getMove());
-				debug2("testing move: " + tray + ((bestMove == null)? string.Empty : " Best move so far: " + bestMove));
+				debugLog("testing move: " + tray + ((bestMove == null)? string.Empty : " Best move so far: " + bestMove));
 				indent++;
 				KalaharGame theGame = getGame();
 				theGame.init(game);
@@ -149,7 +149,7 @@ public class ComputerPlayer : AbstractPlayer {
 		return TrayNumber.illegal;		
 	}
 	
-	void debug2(string s) {
+	void debugLog(string s) {
 		if (debug) {
 			for(int i=0;i<indent;i++) {
 				Debug.Log("    ");
