@@ -93,18 +93,18 @@ public class GameEventPlayer : MonoBehaviour {
 
 	public void OnGUI() {
 		GUI.depth = 10;
-		int w = (Screen.width / 3);
 		int x = Screen.width / 3;
+		int w = Screen.width / 3;
 		int y = (Screen.height / 2) - (Screen.height / 10);
 
 		if(waitingForComputer) {
-			GUI.Label(new Rect(w+2, y+2, x, 20), "Computer thinking", background);
-			GUI.Label(new Rect(w+1, y+1, x, 20), "Computer thinking", background);
-			GUI.Label(new Rect(w, y, x, 20), "Computer thinking", foreground);						
+			GUI.Label(new Rect(x+2, y+2, w, 20), "Computer thinking", background);
+			GUI.Label(new Rect(x+1, y+1, w, 20), "Computer thinking", background);
+			GUI.Label(new Rect(x, y, w, 20), "Computer thinking", foreground);						
 		} else if(persistentEvent != null) {
-			GUI.Label(new Rect(w+2, y+2, x, 20), persistentEvent.getMessage(), background);
-			GUI.Label(new Rect(w+1, y+1, x, 20), persistentEvent.getMessage(), background);
-			GUI.Label(new Rect(w, y, x, 20), persistentEvent.getMessage(), foreground);			
+			GUI.Label(new Rect(x+2, y+2, w, 20), persistentEvent.getMessage(), background);
+			GUI.Label(new Rect(x+1, y+1, w, 20), persistentEvent.getMessage(), background);
+			GUI.Label(new Rect(x, y, w, 20), persistentEvent.getMessage(), foreground);			
 		}
 		
 		int traySize = Mathf.Min(Screen.width / 13, Screen.height / 9);
